@@ -6,12 +6,10 @@ using Microsoft.Phone.Shell;
 using Dotty.Languages;
 
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
-using Microsoft.Xna.Framework.Media;
 
 namespace Dotty
 {
@@ -210,12 +208,5 @@ namespace Dotty
             spriteBatch.End();
         }
 
-    }
-
-    enum Difficulty
-    {
-        easy,
-        medium,
-        hard
     }
 }

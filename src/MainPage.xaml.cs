@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.IO.IsolatedStorage;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
@@ -224,13 +223,13 @@ namespace Dotty
 
             this.btnDiffic.Text = obtiznost;
 
-            // The int is taken as milliseconds. Only Seconds and tenths are shown, so the minutes
-            // part is lost. For example, 65300 ms shows as "5.3".
+            // The int is taken as milliseconds, shown as whole seconds and tenths. For example,
+            // 65300 ms shows as "65.3".
             TimeSpan pomocnyTimeSpan = new TimeSpan(0, 0, 0, 0, yourScore);
-            this.txtBlockYourTime.Text = pomocnyTimeSpan.Seconds + "." + (pomocnyTimeSpan.Milliseconds / 100);
+            this.txtBlockYourTime.Text = (int)pomocnyTimeSpan.TotalSeconds + "." + (pomocnyTimeSpan.Milliseconds / 100);
 
             pomocnyTimeSpan = new TimeSpan(0, 0, 0, 0, maxScore);
-            this.txtBlockBestTime.Text = pomocnyTimeSpan.Seconds + "." + (pomocnyTimeSpan.Milliseconds / 100);
+            this.txtBlockBestTime.Text = (int)pomocnyTimeSpan.TotalSeconds + "." + (pomocnyTimeSpan.Milliseconds / 100);
         }
 
         private void btnStart_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)

@@ -51,9 +51,6 @@ namespace Dotty
             // UsingUniqueIdStrategy applies to it.
             MogadeConfiguration.Configuration(c => c.UsingUniqueIdStrategy(UniqueIdStrategy.UserId));
             var client = MogadeClient.Initialize(_gameKey, _secret);
-            // This already logs one application start. The App handlers log another after calling
-            // this method.
-            client.LogApplicationStart();
             return client;
         }
 

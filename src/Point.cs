@@ -89,9 +89,8 @@ namespace Dotty
         void trefilSe()
         {
             nTeKliknuti++;
-            // Uses a strict greater-than, so finishing takes maxPocetKliknuti + 1 hits. Example:
-            // 20 gives 21 taps.
-            if (nTeKliknuti > maxPocetKliknuti)
+            // Finishing takes maxPocetKliknuti hits. Example: 20 gives 20 taps.
+            if (nTeKliknuti >= maxPocetKliknuti)
             {
                 hotovo = true;
                 

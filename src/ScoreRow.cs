@@ -21,9 +21,9 @@ namespace Dotty
 
             // Points are read as milliseconds, so 12345 shows as "12.3".
             TimeSpan time = new TimeSpan(0,0,0,0, score.Points);
-            // Only the seconds component and whole tenths are shown; the tenths are truncated, not
+            // Whole seconds and tenths are shown (65300 shows "65.3"); the tenths are truncated, not
             // rounded.
-            string text = time.Seconds.ToString() + "." + (time.Milliseconds / 100).ToString();
+            string text = ((int)time.TotalSeconds).ToString() + "." + (time.Milliseconds / 100).ToString();
 
             var cas = new TextBlock { Text = text, TextAlignment = TextAlignment.Right, FontSize = 30 };
             cas.SetValue(Grid.ColumnProperty, 1);
