@@ -102,6 +102,7 @@ namespace Tests
         [Fact]
         public void OkSendsTheQueuedScoreAndHighScoreListsIt()
         {
+            File.WriteAllText(Path.Combine(Store, "EASY_LEADERBOARD_ID.txt"), "Ann\t65300\n");
             var phone = new Phone();
             PlayRound(phone);
             phone.Do("wait 2100");
@@ -116,7 +117,7 @@ namespace Tests
             Assert.Equal("Bob", nastaveniAplikace.NickName);
             Assert.Equal(new[] { "Bob\t" + ms }, File.ReadAllLines(Path.Combine(Store, "MEDIUM_LEADERBOARD_ID.txt")));
             phone.Do("tap seznam nejlepších");
-            Assert.Equal($"Hard\nMedium\n  Bob {Seconds(ms)}\nEasy\n", phone.Screen());
+            Assert.Equal($"Hard\nMedium\n  Bob {Seconds(ms)}\nEasy\n  Ann 65.3\n", phone.Screen());
         }
 
         [Fact]
