@@ -13,8 +13,6 @@ namespace System.Windows.Media.Animation
 {
     public class Timeline : DependencyObject
     {
-        internal DependencyObject Target;
-
         public event EventHandler Completed;
 
         internal void RaiseCompleted() => Completed?.Invoke(this, EventArgs.Empty);
@@ -24,7 +22,8 @@ namespace System.Windows.Media.Animation
     {
         public List<Timeline> Children { get; } = new List<Timeline>();
 
-        public static void SetTarget(Timeline timeline, DependencyObject value) => timeline.Target = value;
+        /// <summary>Nothing animates, so a timeline needs no target.</summary>
+        public static void SetTarget(Timeline timeline, DependencyObject value) { }
 
         public void Begin() => RaiseCompleted();
 
