@@ -40,6 +40,15 @@ namespace Tests
             return touches;
         }
 
+        /// <summary>A started phone back on the menu after one round on medium.</summary>
+        private static Phone AfterARound()
+        {
+            var phone = new Phone();
+            PlayRound(phone);
+            phone.Do("wait 2100");
+            return phone;
+        }
+
         private static string Seconds(int ms) => ms / 1000 + "." + ms % 1000 / 100;
 
         [Fact]
@@ -103,9 +112,7 @@ namespace Tests
         public void OkSendsTheQueuedScoreAndHighScoreListsIt()
         {
             File.WriteAllText(Path.Combine(Store, "EASY_LEADERBOARD_ID.txt"), "Ann\t65300\n");
-            var phone = new Phone();
-            PlayRound(phone);
-            phone.Do("wait 2100");
+            var phone = AfterARound();
             var ms = nastaveniAplikace.yourScoreMed;
 
             phone.Do("type knc_Name B");
@@ -124,9 +131,7 @@ namespace Tests
         public void WithNoStoreTheSendFailsKeepingTheScoreAndHighScoreShowsThreeErrors()
         {
             Environment.SetEnvironmentVariable("MOGADE_STORE", Path.Combine(folder, "missing"));
-            var phone = new Phone();
-            PlayRound(phone);
-            phone.Do("wait 2100");
+            var phone = AfterARound();
 
             phone.Do("tap knc_OK");
             Assert.Equal("Implicit", nastaveniAplikace.SkoreMedium.Skore.UserName);
@@ -138,9 +143,7 @@ namespace Tests
         [Fact]
         public void BackClosesThePanelKeepingTheQueueAndCancelDropsIt()
         {
-            var phone = new Phone();
-            PlayRound(phone);
-            phone.Do("wait 2100");
+            var phone = AfterARound();
 
             phone.Do("back");
             Assert.False(phone.Closed);
@@ -171,9 +174,7 @@ namespace Tests
         [Fact]
         public void TimesAndTheQueuedScoreSurviveARestart()
         {
-            var phone = new Phone();
-            PlayRound(phone);
-            phone.Do("wait 2100");
+            var phone = AfterARound();
             var ms = nastaveniAplikace.yourScoreMed;
             phone.Close();
 
