@@ -61,13 +61,12 @@ namespace StandIn
                     Run(() => GameTimer.Advance(TimeSpan.FromMilliseconds(int.Parse(rest))));
                     break;
                 case "back":
-                    Run(() =>
+                    var staysOpen = false;
+                    Run(() => staysOpen = App.RootFrame.BackKey());
+                    if (!staysOpen)
                     {
-                        if (!App.RootFrame.BackKey())
-                        {
-                            Close();
-                        }
-                    });
+                        Close();
+                    }
                     break;
                 default:
                     throw new ArgumentException("Unknown command: " + command);
@@ -143,7 +142,7 @@ namespace StandIn
             _ => item.ToString(),
         };
 
-        private IEnumerable<Microsoft.Phone.Shell.ApplicationBarIconButton> AppBarButtons() =>
+        private IEnumerable<ApplicationBarIconButton> AppBarButtons() =>
             App.RootFrame.Content.ApplicationBar is { IsVisible: true } bar ? bar.Buttons : Enumerable.Empty<ApplicationBarIconButton>();
 
         private static IEnumerable<FrameworkElement> Visible(UIElement element)

@@ -35,11 +35,12 @@ namespace System.IO.IsolatedStorage
 
         public void Save()
         {
-            if (FilePath == null)
+            var path = FilePath;
+            if (path == null)
             {
                 return;
             }
-            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             new XElement("Settings", values.Select(pair =>
             {
                 var value = new XDocument();
@@ -49,18 +50,19 @@ namespace System.IO.IsolatedStorage
                 }
                 return new XElement("Setting", new XAttribute("Key", pair.Key),
                     new XAttribute("Type", pair.Value.GetType().AssemblyQualifiedName), value.Root);
-            })).Save(FilePath);
+            })).Save(path);
         }
 
         /// <summary>The phone starting the app: the settings of its last run, or none.</summary>
         internal static void Load()
         {
             ApplicationSettings = new IsolatedStorageSettings();
-            if (FilePath == null || !File.Exists(FilePath))
+            var path = FilePath;
+            if (path == null || !File.Exists(path))
             {
                 return;
             }
-            foreach (var setting in XElement.Load(FilePath).Elements())
+            foreach (var setting in XElement.Load(path).Elements())
             {
                 var type = Type.GetType(setting.Attribute("Type").Value, true);
                 using var reader = setting.Elements().First().CreateReader();
