@@ -59,6 +59,9 @@ namespace Dotty
             spriteBatch = new SpriteBatch(SharedGraphicsDeviceManager.Current.GraphicsDevice);
 
             bod = new Point();
+            // The page may come back on the same instance (back from the menu), so the end delay
+            // starts again with the new round.
+            jizHotovo = new TimeSpan(0, 0, 0, 0, 1);
             zjistiJakyJeTypHry();
             konecnyCasFont = contentManager.Load<SpriteFont>("SpriteFont");
             

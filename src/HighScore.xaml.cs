@@ -18,7 +18,11 @@ namespace Dotty
         {
             base.OnNavigatedTo(e);
 
+            // The page may come back on the same instance, so the rows shown before are cleared.
             // The three requests run independently, so their tables may fill in any order.
+            Easy.Items.Clear();
+            Medium.Items.Clear();
+            Hard.Items.Clear();
             nactiZebricek(Leaderboards.Easy);
             nactiZebricek(Leaderboards.Medium);
             nactiZebricek(Leaderboards.Hard); 
@@ -35,7 +39,7 @@ namespace Dotty
 
         private void LeaderboardOverallReceived(Response<LeaderboardScores> r, Leaderboards obtiznost)
         {
-            // A failed request shows one message per level and leaves that level's list unchanged.
+            // A failed request shows one message per level and adds nothing to that level's list.
             if (!r.Success)
             {
                 MessageBox.Show("Error", "Error", MessageBoxButton.OK);

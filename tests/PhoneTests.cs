@@ -23,10 +23,11 @@ namespace Tests
 
         public void Dispose() => Directory.Delete(folder, true);
 
-        /// <summary>Taps Start and touches the dot's centre each time it shows; gives the number of touches.</summary>
-        private static int PlayRound(Phone phone)
+        /// <summary>Taps Start, or does the given command, and touches the dot's centre each time it
+        /// shows; gives the number of touches.</summary>
+        private static int PlayRound(Phone phone, string start = "tap btnStart")
         {
-            phone.Do("tap btnStart");
+            phone.Do(start);
             phone.Do("wait 20");
             var touches = 0;
             Match dot;
@@ -106,6 +107,11 @@ namespace Tests
             Assert.Contains($"txtBlockBestTime {Seconds(ms)}\n", screen);
             Assert.Contains("knc_OK OK\n", screen);
             Assert.DoesNotContain("appbar", screen);
+
+            // Back closes the panel, then goes back to the game page for a new round, whose time shows too.
+            phone.Do("back");
+            Assert.Equal(20, PlayRound(phone, "back"));
+            Assert.Matches(@"^text '\d+\.\d sekundy' \d+,400\n$", phone.Screen());
         }
 
         [Fact]
@@ -124,6 +130,11 @@ namespace Tests
             Assert.Equal("Bob", nastaveniAplikace.NickName);
             Assert.Equal(new[] { "Bob\t" + ms }, File.ReadAllLines(Path.Combine(Store, "MEDIUM_LEADERBOARD_ID.txt")));
             phone.Do("tap seznam nejlepších");
+            Assert.Equal($"Hard\nMedium\n  Bob {Seconds(ms)}\nEasy\n  Ann 65.3\n", phone.Screen());
+
+            // Coming back to the same list page fetches the lists again without doubling them.
+            phone.App.RootFrame.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+            phone.Do("back");
             Assert.Equal($"Hard\nMedium\n  Bob {Seconds(ms)}\nEasy\n  Ann 65.3\n", phone.Screen());
         }
 
