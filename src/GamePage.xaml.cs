@@ -123,7 +123,7 @@ namespace Dotty
         private void OnUpdate(object sender, GameTimerEventArgs e)
         {
             
-            float eclapsedTime = (float)e.ElapsedTime.TotalMilliseconds;
+            float elapsedTime = (float)e.ElapsedTime.TotalMilliseconds;
             TouchCollection touchCollection = TouchPanel.GetState();
 
             if (touchCollection.Count > 0)
@@ -147,7 +147,7 @@ namespace Dotty
 
               // Once finished, this counts real frame time so the final result stays on screen
               // before returning to the menu.
-              if (bod.Update(eclapsedTime))
+              if (bod.Update(elapsedTime))
              {
 
                  jizHotovo += new TimeSpan(0, 0, 0, 0, (int)e.ElapsedTime.TotalMilliseconds);

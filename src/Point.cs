@@ -50,12 +50,12 @@ namespace Dotty
         /// Adds the frame time to both clocks until finished and returns true once the required
         /// hits are reached. The total stops growing after that, so it holds the finishing time.
         /// </summary>
-        public bool Update(float eclapsedTime)
+        public bool Update(float elapsedTime)
         {
             if (!hotovo)
             {
-                totalMiliseconds+=eclapsedTime;                
-                stayMiliseconds+=eclapsedTime;
+                totalMiliseconds+=elapsedTime;                
+                stayMiliseconds+=elapsedTime;
             }
             // This check runs even when finished, so the dot keeps moving, but it is no longer
             // drawn by the game page.
@@ -73,8 +73,8 @@ namespace Dotty
         public bool Kolize(Vector2 dotyk)
         {
             Vector2 rozdil;
-            rozdil.X = dotyk.X - (Position.X + +(float)(Size / 2));
-            rozdil.Y = dotyk.Y - (Position.Y + +(float)(Size / 2));
+            rozdil.X = dotyk.X - (Position.X + (float)(Size / 2));
+            rozdil.Y = dotyk.Y - (Position.Y + (float)(Size / 2));
             double distance = System.Math.Sqrt((rozdil.X) * (rozdil.X) + (rozdil.Y) * (rozdil.Y));
            
                 if (distance <= (Size / 2))
