@@ -50,8 +50,7 @@ namespace Dotty
             // Sets the global Mogade configuration before the client is created, so that
             // UsingUniqueIdStrategy applies to it.
             MogadeConfiguration.Configuration(c => c.UsingUniqueIdStrategy(UniqueIdStrategy.UserId));
-            var client = MogadeClient.Initialize(_gameKey, _secret);
-            return client;
+            return MogadeClient.Initialize(_gameKey, _secret);
         }
 
     }
