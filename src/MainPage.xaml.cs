@@ -32,13 +32,13 @@ namespace Dotty
         private void zakresliAppBar()
         {
             this.ApplicationBar = new ApplicationBar();
-            ApplicationBarIconButton ikonaCaraZpet = new ApplicationBarIconButton(new Uri("/appbar.game.achievements.rest.png", UriKind.Relative));
-            ikonaCaraZpet.Text = Resource.leaderBoard;
-            ikonaCaraZpet.Click += new EventHandler(appBarButtonCaraZpet_Click);
-            this.ApplicationBar.Buttons.Add(ikonaCaraZpet);
+            ApplicationBarIconButton ikonaZebricek = new ApplicationBarIconButton(new Uri("/appbar.game.achievements.rest.png", UriKind.Relative));
+            ikonaZebricek.Text = Resource.leaderBoard;
+            ikonaZebricek.Click += new EventHandler(appBarButtonZebricek_Click);
+            this.ApplicationBar.Buttons.Add(ikonaZebricek);
             this.ApplicationBar.IsVisible = true;
         }
-        private void appBarButtonCaraZpet_Click(object sender, EventArgs e)
+        private void appBarButtonZebricek_Click(object sender, EventArgs e)
         {
             NavigationService.Navigate(new Uri("/HighScore.xaml", UriKind.Relative));
         }
