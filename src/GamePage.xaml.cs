@@ -39,9 +39,6 @@ namespace Dotty
             timer.Update += OnUpdate;
             timer.Draw += OnDraw;
 
-            // Starts at 1 ms instead of zero. The comparison is strict, so the end delay is a
-            // little over 2 seconds of game time after the last hit.
-            jizHotovo = new TimeSpan(0, 0, 0, 0, 1);
             cekatPoHotovo = new TimeSpan(0, 0, 0, 0, 2000);
 
         }
@@ -59,8 +56,10 @@ namespace Dotty
             spriteBatch = new SpriteBatch(SharedGraphicsDeviceManager.Current.GraphicsDevice);
 
             bod = new Point();
-            // The page may come back on the same instance (back from the menu), so the end delay
-            // starts again with the new round.
+            // Set here, not in the constructor: the page may come back on the same instance (back
+            // from the menu), so the end delay starts again with each round. It starts at 1 ms
+            // instead of zero. The comparison is strict, so the end delay is a little over 2
+            // seconds of game time after the last hit.
             jizHotovo = new TimeSpan(0, 0, 0, 0, 1);
             zjistiJakyJeTypHry();
             konecnyCasFont = contentManager.Load<SpriteFont>("SpriteFont");
